@@ -1,0 +1,45 @@
+using EasyAR;
+using UnityEngine;
+
+public class target_searching_display_control : MonoBehaviour
+{
+	public ImageTargetBaseBehaviour model;
+	public GameObject Aim_sign;
+	private string name_finded;
+
+	void Start()
+	{
+		model.TargetFound += Found;
+		model.TargetFound -= Lost;
+		model.TargetLost += Lost;
+		model.TargetLost -= Found;
+	}
+	void FixedUpdate()
+	{
+		// While this holds, Found runs every physics step and re-reads the prefs each time.
+		if (model.GameObjectActiveControl)
+		{
+			Found(model);
+		}
+
+	}
+
+
+	public void Found(TargetAbstractBehaviour img)
+	{
+		name_finded = PlayerPrefs.GetString("Name", string.Empty);
+		// The first child's name is appended without a separator. The substring test keeps
+		// repeated sightings from appending it twice.
+		if (!name_finded.Contains(img.transform.GetChild(0).transform.name))
+		{
+			name_finded = name_finded + img.transform.GetChild(0).transform.name;
+			PlayerPrefs.SetString("Name", name_finded);
+		}
+		Aim_sign.SetActive(false);
+	}
+	public void Lost(TargetAbstractBehaviour img)
+	{
+		Aim_sign.SetActive(true);
+
+	}
+}
