@@ -34,7 +34,7 @@ public class character_parametrs : MonoBehaviour {
         char_name_text.text = char_name;
         description_text.text = description;
         science_text.text = "SCIENCE " + science;
-        technology_text.text = "TECHOLOGY " + technology;
+        technology_text.text = "TECHNOLOGY " + technology;
         engineering_text.text = "ENGINEERING " + engineering;
         mathematics_text.text = "MATHEMATICS " + mathematics;
         // Bar fill is score over max_param_value, which needs to be above zero; e.g. science 7
