@@ -16,10 +16,7 @@ namespace UnityEngine
 		public static Action<string> buildScene;
 		internal static readonly List<AsyncOperation> loading = new List<AsyncOperation>();
 
-		public static void Press(string key)
-		{
-			Input.pressed = key;
-		}
+		public static void Press(string key) => Input.pressed = key;
 
 		// One frame is one fixed step. A scene that has loaded starts in the frame that builds it.
 		public static void Frame()
@@ -47,10 +44,7 @@ namespace UnityEngine
 	{
 		public virtual string name { get; set; }
 
-		public override string ToString()
-		{
-			return name + " (" + GetType().FullName + ")";
-		}
+		public override string ToString() => name + " (" + GetType().FullName + ")";
 
 		// Nothing is held outside managed memory, so there is nothing to free.
 		public static void Destroy(Object obj)
@@ -99,15 +93,9 @@ namespace UnityEngine
 			return component;
 		}
 
-		public T GetComponent<T>()
-		{
-			return GetComponents<T>().FirstOrDefault();
-		}
+		public T GetComponent<T>() => GetComponents<T>().FirstOrDefault();
 
-		public T[] GetComponents<T>()
-		{
-			return components.OfType<T>().ToArray();
-		}
+		public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
 		public void SetActive(bool value)
 		{
@@ -136,15 +124,9 @@ namespace UnityEngine
 			}
 		}
 
-		public static GameObject Find(string name)
-		{
-			return Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-		}
+		public static GameObject Find(string name) => Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			return Engine.objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-		}
+		public static GameObject FindGameObjectWithTag(string tag) => Engine.objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
 	}
 
 	public class Component : Object
@@ -158,10 +140,7 @@ namespace UnityEngine
 			set => gameObject.name = value;
 		}
 
-		public T GetComponent<T>()
-		{
-			return gameObject.GetComponent<T>();
-		}
+		public T GetComponent<T>() => gameObject.GetComponent<T>();
 	}
 
 	public class Behaviour : Component
@@ -213,10 +192,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static void print(object message)
-		{
-			Debug.Log(message);
-		}
+		public static void print(object message) => Debug.Log(message);
 	}
 
 	public class Transform : Component
@@ -235,25 +211,13 @@ namespace UnityEngine
 			newParent.children.Add(this);
 		}
 
-		public Transform Find(string childName)
-		{
-			return children.FirstOrDefault(c => c.name == childName);
-		}
+		public Transform Find(string childName) => children.FirstOrDefault(c => c.name == childName);
 
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
+		public Transform GetChild(int index) => children[index];
 
-		public void Translate(Vector3 translation)
-		{
-			localPosition = localPosition + rotation * translation;
-		}
+		public void Translate(Vector3 translation) => localPosition = localPosition + rotation * translation;
 
-		public void Rotate(Vector3 axis, float angle)
-		{
-			rotation = rotation * Quaternion.AngleAxis(angle, axis);
-		}
+		public void Rotate(Vector3 axis, float angle) => rotation = rotation * Quaternion.AngleAxis(angle, axis);
 	}
 
 	public class RectTransform : Transform
@@ -265,28 +229,16 @@ namespace UnityEngine
 	{
 		public float x, y;
 
-		public Vector2(float x, float y)
-		{
-			this.x = x;
-			this.y = y;
-		}
+		public Vector2(float x, float y) => (this.x, this.y) = (x, y);
 
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
-		}
+		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
 	}
 
 	public struct Vector3
 	{
 		public float x, y, z;
 
-		public Vector3(float x, float y, float z)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = z;
-		}
+		public Vector3(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
 
 		public static Vector3 forward => new Vector3(0f, 0f, 1f);
 		public static Vector3 up => new Vector3(0f, 1f, 0f);
@@ -294,23 +246,14 @@ namespace UnityEngine
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator *(Vector3 v, float f) => new Vector3(v.x * f, v.y * f, v.z * f);
 
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
-		}
+		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
 	}
 
 	public struct Quaternion
 	{
 		public float x, y, z, w;
 
-		public Quaternion(float x, float y, float z, float w)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = z;
-			this.w = w;
-		}
+		public Quaternion(float x, float y, float z, float w) => (this.x, this.y, this.z, this.w) = (x, y, z, w);
 
 		public static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
@@ -320,10 +263,7 @@ namespace UnityEngine
 		}
 
 		// Turns about z, then x, then y, as Unity does.
-		public static Quaternion Euler(float x, float y, float z)
-		{
-			return AngleAxis(y, Vector3.up) * AngleAxis(x, new Vector3(1f, 0f, 0f)) * AngleAxis(z, Vector3.forward);
-		}
+		public static Quaternion Euler(float x, float y, float z) => AngleAxis(y, Vector3.up) * AngleAxis(x, new Vector3(1f, 0f, 0f)) * AngleAxis(z, Vector3.forward);
 
 		// Degrees from -180 to 180, in the order of Euler.
 		public Vector3 eulerAngles => new Vector3(
@@ -350,18 +290,9 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 
-		public Color(float r, float g, float b, float a)
-		{
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = a;
-		}
+		public Color(float r, float g, float b, float a) => (this.r, this.g, this.b, this.a) = (r, g, b, a);
 
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
-		}
+		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 	}
 
 	public struct Rect
@@ -398,10 +329,7 @@ namespace UnityEngine
 		// The normalized time that Play last set for each state: nothing is animated.
 		public readonly Dictionary<string, float> played = new Dictionary<string, float>();
 
-		public void Play(string stateName, int layer, float normalizedTime)
-		{
-			played[stateName] = normalizedTime;
-		}
+		public void Play(string stateName, int layer, float normalizedTime) => played[stateName] = normalizedTime;
 	}
 
 	public enum TextureFormat
@@ -430,10 +358,7 @@ namespace UnityEngine
 		{
 		}
 
-		public byte[] GetRawTextureData()
-		{
-			return pixels;
-		}
+		public byte[] GetRawTextureData() => pixels;
 	}
 
 	public static class Screen
@@ -458,28 +383,19 @@ namespace UnityEngine
 	{
 		internal static string pressed, down;
 
-		public static bool GetKeyDown(string name)
-		{
-			return name == down;
-		}
+		public static bool GetKeyDown(string name) => name == down;
 	}
 
 	public static class Application
 	{
 		public static event Action quitting;
 
-		public static void Quit()
-		{
-			quitting?.Invoke();
-		}
+		public static void Quit() => quitting?.Invoke();
 	}
 
 	public static class Debug
 	{
-		public static void Log(object message)
-		{
-			Console.WriteLine(message);
-		}
+		public static void Log(object message) => Console.WriteLine(message);
 	}
 
 	// Kept for the run only.
@@ -487,20 +403,11 @@ namespace UnityEngine
 	{
 		public static readonly Dictionary<string, string> saved = new Dictionary<string, string>();
 
-		public static string GetString(string key, string defaultValue = "")
-		{
-			return saved.TryGetValue(key, out string value) ? value : defaultValue;
-		}
+		public static string GetString(string key, string defaultValue = "") => saved.TryGetValue(key, out string value) ? value : defaultValue;
 
-		public static void SetString(string key, string value)
-		{
-			saved[key] = value;
-		}
+		public static void SetString(string key, string value) => saved[key] = value;
 
-		public static bool HasKey(string key)
-		{
-			return saved.ContainsKey(key);
-		}
+		public static bool HasKey(string key) => saved.ContainsKey(key);
 	}
 
 	public class AsyncOperation
@@ -532,10 +439,7 @@ namespace UnityEngine
 	{
 		internal float seconds;
 
-		public WaitForSecondsRealtime(float time)
-		{
-			seconds = time;
-		}
+		public WaitForSecondsRealtime(float time) => seconds = time;
 	}
 }
 
@@ -583,10 +487,7 @@ namespace UnityEngine.UI
 		public Vector2 normalizedPosition;
 		public Vector2 velocity;
 
-		public void StopMovement()
-		{
-			velocity = new Vector2(0f, 0f);
-		}
+		public void StopMovement() => velocity = new Vector2(0f, 0f);
 	}
 }
 
@@ -597,10 +498,7 @@ namespace UnityEngine.EventSystems
 		public static EventSystem current;
 		public int pixelDragThreshold = 10;
 
-		public EventSystem()
-		{
-			current = this;
-		}
+		public EventSystem() => current = this;
 	}
 
 	public interface IPointerClickHandler

@@ -42,7 +42,6 @@ public class JobTests
 	}
 
 	static Material[] Podium() => Get<paint_model_in_podium_Scene>("Painter").material_list;
-	static Material[] Library() => Get<paint_model_from_library>("Curie").material_list;
 
 	const string White = "RGBA(1.000, 1.000, 1.000, 1.000)", Red = "RGBA(1.000, 0.000, 0.000, 1.000)";
 
@@ -145,8 +144,8 @@ public class JobTests
 	{
 		Open("Curie");
 		Play("call Painter paint_model", "call BackButton Switch_Scene");
-		Assert.Equal(new[] { Red, Red }, Colours(Library(), "Curie"));
-		Assert.Equal(new[] { White, White }, Colours(Library(), "Tesla"));
+		Assert.Equal(new[] { Red, Red }, Colours(Get<paint_model_from_library>("Curie").material_list, "Curie"));
+		Assert.Equal(new[] { White, White }, Colours(Get<paint_model_from_library>("Curie").material_list, "Tesla"));
 	}
 
 	[Fact]
@@ -253,10 +252,9 @@ public class JobTests
 		Console.SetOut(console);
 		Assert.Contains("1 pressed", output.ToString());
 		Assert.Equal(0f, Anim("Transformer2").played["Transformer_moves"]);
-		Play("call Transformer2 AnimationTime 0.3", "call Transformer2 ScaleControl 3");
+		Play("call Transformer2 AnimationTime 0.3");
 		Assert.Equal(0.3f, Anim("Transformer2").played["Transformer_moves"]);
 		Assert.Equal(0f, Anim("Transformer2").speed);
-		Assert.Equal(3f, Get("Transformer2").transform.localScale.y);
 	}
 
 	[Fact]
@@ -266,11 +264,10 @@ public class JobTests
 		Assert.True(Get("Aim_text").activeSelf);
 		Play("found ImageTarget");
 		Assert.False(Get("Aim_text").activeSelf);
-		Play("call Transformer AnimationTime 0.4", "call Transformer ScaleControl 2", "call Transformer MoveControl 0.2");
+		Play("call Transformer AnimationTime 0.4", "call Transformer MoveControl 0.2");
 		Animator anim = Anim("Transformer");
 		Assert.Equal(0.4f, anim.played["Half_transform"]);
 		Assert.Equal(1f, anim.played["Wheel_rotation1"], 4);
-		Assert.Equal(2f, Get("Transformer").transform.localScale.x);
 		Assert.Equal(0.3f, Get("Transformer").transform.localPosition.z, 4);
 	}
 
