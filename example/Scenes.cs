@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-	public static readonly string[] heroes = { "Curie", "Tesla" };
+	static readonly string[] heroes = { "Curie", "Tesla" };
 	static readonly string[] descriptions = { "Discovered polonium and radium.", "Built the alternating current motor." };
 	static readonly int[,] scores = { { 10, 6, 5, 8 }, { 7, 10, 9, 8 } };
 

@@ -18,12 +18,10 @@ public static class NativeGallery
 	{
 		string folder = Path.Combine(Environment.GetEnvironmentVariable("GALLERY_FOLDER") ?? "Gallery", album);
 		Directory.CreateDirectory(folder);
-		int number = 1;
-		while (filename.Contains("{0}") && File.Exists(Path.Combine(folder, string.Format(filename, number))))
+		string path;
+		for (int number = 1; File.Exists(path = Path.Combine(folder, string.Format(filename, number))) && filename.Contains("{0}"); number++)
 		{
-			number++;
 		}
-		string path = Path.Combine(folder, string.Format(filename, number));
 		using (FileStream file = File.Create(path))
 		{
 			new ImageWriter().WritePng(image.GetRawTextureData(), image.width, image.height, ColorComponents.RedGreenBlue, file);
