@@ -52,7 +52,7 @@ public class EV3_loader_control : MonoBehaviour {
 		Move_backward ();
 		Rotate_right ();
 		Rotate_left ();
-		if (EV3_target.GameObjectActiveControl)
+		if (EV3_target.GameObjectActiveControl && EV3_target.gameObject.activeSelf)
 		{
 			Found (EV3_target);
 		}

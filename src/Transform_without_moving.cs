@@ -38,7 +38,7 @@ public class Transform_without_moving : MonoBehaviour
 	void FixedUpdate ()
 	{
 		// Re-hides the hint every physics step while the target object is active.
-		if (transformer_target.GameObjectActiveControl) {
+		if (transformer_target.GameObjectActiveControl && transformer_target.gameObject.activeSelf) {
 			Found (transformer_target);
 		}
 	}

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class paint_model_from_library : MonoBehaviour
@@ -18,7 +19,7 @@ public class paint_model_from_library : MonoBehaviour
 					// Cuts the "RGBA(" prefix and the closing bracket from Color.ToString(), so
 					// "RGBA(1.000, 0.500, 0.000, 1.000)" splits into four parts.
 					string[] temp_val_2 = temp_val_1.Substring(5, temp_val_1.Length - 6).Split(',');
-					Color new_bluelight = new Color(float.Parse(temp_val_2[0]), float.Parse(temp_val_2[1]), float.Parse(temp_val_2[2]), 1f);
+					Color new_bluelight = new Color(float.Parse(temp_val_2[0], CultureInfo.InvariantCulture), float.Parse(temp_val_2[1], CultureInfo.InvariantCulture), float.Parse(temp_val_2[2], CultureInfo.InvariantCulture), 1f);
 					mat.SetColor("_Color", new_bluelight);
 
 				}

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class paint_model_in_podium_Scene : MonoBehaviour
@@ -38,7 +39,7 @@ public class paint_model_in_podium_Scene : MonoBehaviour
 				string temp_string = PlayerPrefs.GetString(chosen_model.transform.name + "default_color");
 				string[] temp_array = temp_string.Substring(5, temp_string.Length - 6).Split(',');
 				// Alpha is always set to 1, whatever the stored alpha was.
-				Color temp_color = new Color(float.Parse(temp_array[0]), float.Parse(temp_array[1]), float.Parse(temp_array[2]), 1f);
+				Color temp_color = new Color(float.Parse(temp_array[0], CultureInfo.InvariantCulture), float.Parse(temp_array[1], CultureInfo.InvariantCulture), float.Parse(temp_array[2], CultureInfo.InvariantCulture), 1f);
 				mat.SetColor("_Color", temp_color);
 				// Overwriting new_color keeps the library scene in step with the restored colour.
 				PlayerPrefs.SetString(chosen_model.transform.name + "new_color", mat.color.ToString());

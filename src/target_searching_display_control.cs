@@ -16,8 +16,8 @@ public class target_searching_display_control : MonoBehaviour
 	}
 	void FixedUpdate()
 	{
-		// While this holds, Found runs every physics step and re-reads the prefs each time.
-		if (model.GameObjectActiveControl)
+		// While the target is tracked, Found runs every physics step and re-reads the prefs each time.
+		if (model.GameObjectActiveControl && model.gameObject.activeSelf)
 		{
 			Found(model);
 		}

@@ -9,18 +9,19 @@ namespace EasyAR
 		public event Action<TargetAbstractBehaviour> TargetFound;
 		public event Action<TargetAbstractBehaviour> TargetLost;
 
-		public bool GameObjectActiveControl => gameObject.activeSelf;
+		// A setting: the target's object is shown while it is tracked and hidden while it is not.
+		public bool GameObjectActiveControl = true;
 
 		public void Found()
 		{
-			gameObject.SetActive(true);
+			gameObject.SetActive(gameObject.activeSelf || GameObjectActiveControl);
 			TargetFound?.Invoke(this);
 		}
 
 		public void Lost()
 		{
 			TargetLost?.Invoke(this);
-			gameObject.SetActive(false);
+			gameObject.SetActive(gameObject.activeSelf && !GameObjectActiveControl);
 		}
 	}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using EasyAR;
 using UnityEngine;
@@ -14,6 +15,8 @@ public class JobTests
 	public JobTests()
 	{
 		PlayerPrefs.saved.Clear();
+		// A phone set to a language that writes decimals with a comma.
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		Program.Start();
 	}
 
