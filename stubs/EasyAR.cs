@@ -14,14 +14,20 @@ namespace EasyAR
 
 		public void Found()
 		{
-			gameObject.SetActive(gameObject.activeSelf || GameObjectActiveControl);
+			if (GameObjectActiveControl)
+			{
+				gameObject.SetActive(true);
+			}
 			TargetFound?.Invoke(this);
 		}
 
 		public void Lost()
 		{
 			TargetLost?.Invoke(this);
-			gameObject.SetActive(gameObject.activeSelf && !GameObjectActiveControl);
+			if (GameObjectActiveControl)
+			{
+				gameObject.SetActive(false);
+			}
 		}
 	}
 
