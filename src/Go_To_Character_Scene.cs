@@ -30,9 +30,9 @@ public class Go_To_Character_Scene : MonoBehaviour, IPointerClickHandler
     public void OnPointerClick(PointerEventData eventData)
     {
         string object_name = this.transform.name;
-        string checker = PlayerPrefs.GetString("Name", string.Empty);
+        string found_names = PlayerPrefs.GetString("Name", string.Empty);
         // A hero only opens when its object name is a substring of the saved Name list.
-        if (checker.Contains(object_name))
+        if (found_names.Contains(object_name))
         {
             // Display_selected_character reads this in the next scene.
             PlayerPrefs.SetString("Hero_activator", this.transform.name);

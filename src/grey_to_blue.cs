@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class grey_to_blue : MonoBehaviour
 {
 	private string image_name;
-	private string all_images;
+	private string found_names;
 	private Text TextName;
 	public Sprite color_image;
 
@@ -13,10 +13,10 @@ public class grey_to_blue : MonoBehaviour
 	{
 
 		image_name = this.transform.name;
-		all_images = PlayerPrefs.GetString("Name", string.Empty);
+		found_names = PlayerPrefs.GetString("Name", string.Empty);
 		// Found picture names are kept as one concatenated string under "Name", so a substring
 		// test decides whether the coloured sprite shows.
-		if (all_images.Contains(image_name))
+		if (found_names.Contains(image_name))
 		{
 
 			gameObject.GetComponent<Image>().sprite = color_image;

@@ -15,12 +15,12 @@ public class paint_model_from_library : MonoBehaviour
 			{
 				if (PlayerPrefs.HasKey(transform.name + "new_color"))
 				{
-					string temp_val_1 = PlayerPrefs.GetString(transform.name + "new_color");
+					string saved_color = PlayerPrefs.GetString(transform.name + "new_color");
 					// Cuts the "RGBA(" prefix and the closing bracket from Color.ToString(), so
 					// "RGBA(1.000, 0.500, 0.000, 1.000)" splits into four parts.
-					string[] temp_val_2 = temp_val_1.Substring(5, temp_val_1.Length - 6).Split(',');
-					Color new_bluelight = new Color(float.Parse(temp_val_2[0], CultureInfo.InvariantCulture), float.Parse(temp_val_2[1], CultureInfo.InvariantCulture), float.Parse(temp_val_2[2], CultureInfo.InvariantCulture), 1f);
-					mat.SetColor("_Color", new_bluelight);
+					string[] channels = saved_color.Substring(5, saved_color.Length - 6).Split(',');
+					Color painted_color = new Color(float.Parse(channels[0], CultureInfo.InvariantCulture), float.Parse(channels[1], CultureInfo.InvariantCulture), float.Parse(channels[2], CultureInfo.InvariantCulture), 1f);
+					mat.SetColor("_Color", painted_color);
 
 				}
 				else

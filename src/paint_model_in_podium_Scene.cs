@@ -36,11 +36,11 @@ public class paint_model_in_podium_Scene : MonoBehaviour
 		{
 			if (mat.ToString().Contains(chosen_model.transform.name) && PlayerPrefs.HasKey(chosen_model.transform.name + "default_color"))
 			{
-				string temp_string = PlayerPrefs.GetString(chosen_model.transform.name + "default_color");
-				string[] temp_array = temp_string.Substring(5, temp_string.Length - 6).Split(',');
+				string saved_color = PlayerPrefs.GetString(chosen_model.transform.name + "default_color");
+				string[] channels = saved_color.Substring(5, saved_color.Length - 6).Split(',');
 				// Alpha is always set to 1, whatever the stored alpha was.
-				Color temp_color = new Color(float.Parse(temp_array[0], CultureInfo.InvariantCulture), float.Parse(temp_array[1], CultureInfo.InvariantCulture), float.Parse(temp_array[2], CultureInfo.InvariantCulture), 1f);
-				mat.SetColor("_Color", temp_color);
+				Color default_color = new Color(float.Parse(channels[0], CultureInfo.InvariantCulture), float.Parse(channels[1], CultureInfo.InvariantCulture), float.Parse(channels[2], CultureInfo.InvariantCulture), 1f);
+				mat.SetColor("_Color", default_color);
 				// Overwriting new_color keeps the library scene in step with the restored colour.
 				PlayerPrefs.SetString(chosen_model.transform.name + "new_color", mat.color.ToString());
 			}

@@ -5,7 +5,7 @@ public class target_searching_display_control : MonoBehaviour
 {
 	public ImageTargetBaseBehaviour model;
 	public GameObject Aim_sign;
-	private string name_finded;
+	private string found_names;
 
 	void Start()
 	{
@@ -27,13 +27,13 @@ public class target_searching_display_control : MonoBehaviour
 
 	public void Found(TargetAbstractBehaviour img)
 	{
-		name_finded = PlayerPrefs.GetString("Name", string.Empty);
+		found_names = PlayerPrefs.GetString("Name", string.Empty);
 		// The first child's name is appended without a separator. The substring test keeps
 		// repeated sightings from appending it twice.
-		if (!name_finded.Contains(img.transform.GetChild(0).transform.name))
+		if (!found_names.Contains(img.transform.GetChild(0).transform.name))
 		{
-			name_finded = name_finded + img.transform.GetChild(0).transform.name;
-			PlayerPrefs.SetString("Name", name_finded);
+			found_names = found_names + img.transform.GetChild(0).transform.name;
+			PlayerPrefs.SetString("Name", found_names);
 		}
 		Aim_sign.SetActive(false);
 	}
