@@ -7,7 +7,7 @@ public class Display_selected_character : MonoBehaviour {
 	void Start () 
 	{
 		// Shows the podium child whose name was saved as Hero_activator when a hero was picked.
-		selected_hero = (Parent_Podium.transform.Find (PlayerPrefs.GetString ("Hero_activator", string.Empty))).gameObject;
+		selected_hero = Parent_Podium.transform.Find (PlayerPrefs.GetString ("Hero_activator", string.Empty)).gameObject;
 		selected_hero.SetActive (true);
 	}
 	

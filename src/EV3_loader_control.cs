@@ -8,7 +8,7 @@ using EasyAR;
 public class EV3_loader_control : MonoBehaviour {
 
 	public Animator anim;
-	public EasyAR.ImageTargetBaseBehaviour EV3_target;
+	public ImageTargetBaseBehaviour EV3_target;
 
 	public float x_value;
 	public float y_value;
@@ -57,11 +57,11 @@ public class EV3_loader_control : MonoBehaviour {
 			Found (EV3_target);
 		}
 	}
-	public void Found(EasyAR.TargetAbstractBehaviour img)
+	public void Found(TargetAbstractBehaviour img)
 	{
 		Aim_text.SetActive (false);
 	}
-	public void Lost(EasyAR.TargetAbstractBehaviour img)
+	public void Lost(TargetAbstractBehaviour img)
 	{
 		Aim_text.SetActive (true);
 	}
@@ -87,9 +87,8 @@ public class EV3_loader_control : MonoBehaviour {
 	/// </summary>
 	public float Saw(float value, float step)
 	{
-		float fractional = value / step;
-		float fractional_value = fractional - Mathf.Abs (Mathf.Floor (fractional));
-		return fractional_value;
+		float steps = value / step;
+		return steps - Mathf.Abs (Mathf.Floor (steps));
 	}
 	public void Rotation_control(float rotation_angle)
 	{

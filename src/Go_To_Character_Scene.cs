@@ -23,7 +23,7 @@ public class Go_To_Character_Scene : MonoBehaviour, IPointerClickHandler
         {
             // Async progress holds at 0.9 until activation, so dividing by 0.9 fills the bar; e.g.
             // 0.45 shows half.
-            progressImage.fillAmount = (loading.progress / 0.9f);
+            progressImage.fillAmount = loading.progress / 0.9f;
             yield return null;
         }
     }

@@ -19,20 +19,16 @@ public class Text_script : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-
+		if (target_activated != null && target_activated.activeSelf && target_activated.activeInHierarchy)
 		{
-
-			if (target_activated != null && target_activated.activeSelf == true && target_activated.activeInHierarchy == true)
-			{
-				Text.gameObject.SetActive(false);
-				// Counts frames with the target active, not distinct finds.
-				finded = finded + 1;
-			}
-			else
-			{
-				Text.gameObject.SetActive(true);
-			}
-
+			Text.SetActive(false);
+			// Counts frames with the target active, not distinct finds.
+			finded = finded + 1;
 		}
+		else
+		{
+			Text.SetActive(true);
+		}
+
 	}
 }

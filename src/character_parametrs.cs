@@ -39,10 +39,10 @@ public class character_parametrs : MonoBehaviour {
         mathematics_text.text = "MATHEMATICS " + mathematics;
         // Bar fill is score over max_param_value, which needs to be above zero; e.g. science 7
         // with max 10 fills 0.7.
-        science_image.fillAmount = (float)science / (float)max_param_value;
-        technology_image.fillAmount = (float)technology / (float)max_param_value;
-        engineering_image.fillAmount = (float)engineering / (float)max_param_value;
-        mathematics_image.fillAmount = (float)mathematics / (float)max_param_value;
+        science_image.fillAmount = (float)science / max_param_value;
+        technology_image.fillAmount = (float)technology / max_param_value;
+        engineering_image.fillAmount = (float)engineering / max_param_value;
+        mathematics_image.fillAmount = (float)mathematics / max_param_value;
     }
     // Update is called once per frame
     void Update () {

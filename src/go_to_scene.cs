@@ -21,7 +21,7 @@ public class go_to_scene : MonoBehaviour
 		{
 			// Async load progress stops at 0.9 until the scene activates, so dividing by 0.9 lets
 			// the bar reach full.
-			progressImage.fillAmount = loading.progress / (0.9f);
+			progressImage.fillAmount = loading.progress / 0.9f;
 			yield return null;
 		}
 	}

@@ -23,10 +23,6 @@ public class paint_model_from_library : MonoBehaviour
 					mat.SetColor("_Color", painted_color);
 
 				}
-				else
-				{
-					continue;
-				}
 			}
 		}
 	}

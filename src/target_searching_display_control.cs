@@ -30,9 +30,9 @@ public class target_searching_display_control : MonoBehaviour
 		found_names = PlayerPrefs.GetString("Name", string.Empty);
 		// The first child's name is appended without a separator. The substring test keeps
 		// repeated sightings from appending it twice.
-		if (!found_names.Contains(img.transform.GetChild(0).transform.name))
+		if (!found_names.Contains(img.transform.GetChild(0).name))
 		{
-			found_names = found_names + img.transform.GetChild(0).transform.name;
+			found_names = found_names + img.transform.GetChild(0).name;
 			PlayerPrefs.SetString("Name", found_names);
 		}
 		Aim_sign.SetActive(false);
