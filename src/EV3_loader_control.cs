@@ -124,7 +124,7 @@ public class EV3_loader_control : MonoBehaviour {
 			parent_object.transform.Translate (-Vector3.forward * velocity * Time.deltaTime);
 		}
 	}
-	//same, just bachwrd
+	// Same, just backward.
 	public void Backward_motion_start()
 	{
 		backward_motion_start_stop = true;
@@ -166,7 +166,7 @@ public class EV3_loader_control : MonoBehaviour {
 			parent_object.transform.Rotate(-Vector3.up, rot_velocity * Time.deltaTime);
 		}
 	}
-	//same, just in backw=ard direction
+	// Same, just in the other direction.
 	public void Left_rotation_start()
 	{
 		left_rotation_start_stop = true;
